@@ -23,7 +23,7 @@ public class UomCategoryService(PimDbContext context) : IUomCategoryService
 
     public async Task<ResponsePagination<UomCategoryResponseModel>> GetAllAsync(Guid applicationId, UomCategoryQueryModel query, bool getDetails)
     {
-        var rows = Query(applicationId).Where(x => x.Name.Contains(query.Name ?? ""));
+        var rows = Query(applicationId).Where(x => query.Name == null || x.Name.Contains(query.Name));
         if (!string.IsNullOrEmpty(query.Sort))
         {
             rows = rows.OrderBy(x => EF.Property<object>(x, query.Sort));
