@@ -51,12 +51,11 @@ public class UomCategoryService(PimDbContext context) : IUomCategoryService
 
     public async Task<UomCategoryResponseModel> UpdateAsync(Guid applicationId, UomCategoryResponseModel current, UomCategoryRequestModel model, Guid userId)
     {
-        var entity = await context.UomCategories.FindAsync(current.Id);
-        entity.Code = model.Code;
-        entity.Name = model.Name;
-        entity.UpdatedBy = userId;
+        current.Code = model.Code;
+        current.Name = model.Name;
+        current.UpdatedBy = userId;
         await context.SaveChangesAsync();
-        return entity;
+        return current;
     }
 
     public async Task<List<UomCategoryResponseModel>> DeleteManyAsync(Guid applicationId, Guid[] ids, bool deleteDetails)

@@ -1,5 +1,4 @@
 #!/usr/bin/env bash
-# Builds, starts and tests the API.
 cd "$(dirname "$0")/.." && rm -f pim.db && dotnet build || exit 1
 dotnet bin/Debug/net10.0/GALREVAN.PIM.Apis.dll --urls http://127.0.0.1:5099 >/dev/null &
 trap "kill $!" EXIT
